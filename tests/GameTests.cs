@@ -40,4 +40,24 @@ public class GameTests : System.IDisposable
         SceneManager.LoadScene(scene);
         Engine.Run(0.1f);
     }
+
+    [Fact]
+    public void TextsShowTheBuildLanguage()
+    {
+        Has("Tip: 抵制不良游戏，拒绝盗版游戏。 \n适度");
+        Has("Copyright: 版权所有");
+        BuildSetting.Instance.language = LanguageType.English;
+        Load("scn_menu");
+        Has("Play: Play");
+    }
+
+    [Fact]
+    public void SetLanguageTellsListenersAfterTheChange()
+    {
+        LocalizationManager manager = MonoSingletonBase<LocalizationManager>.Instance;
+        string heard = null;
+        manager.languageChangeEvent += () => heard = manager.GetText("shop");
+        manager.SetLanguage(LanguageType.English);
+        Assert.Equal("Shop", heard);
+    }
 }

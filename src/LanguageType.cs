@@ -1,0 +1,6 @@
+// The names are the column names of the localization data.
+public enum LanguageType
+{
+    Chinese,
+    English
+}
