@@ -42,6 +42,113 @@ public class GameTests : System.IDisposable
     }
 
     [Fact]
+    public void SplashWaitsInChineseLoadsTheMenuOnceElseAndTogglesCopyright()
+    {
+        Do("wait 1.9");
+        At("scn_mask");
+        BuildSetting.Instance.IsShowCopyrightEvent(false);
+        Assert.DoesNotContain("Copyright", Screen);
+        BuildSetting.Instance.IsShowCopyrightEvent(true);
+        Has("Copyright");
+        Do("wait 0.2");
+        At("scn_menu");
+        Assert.Contains("ADInterface.Init", log.ToString());
+        BuildSetting.Instance.language = LanguageType.English;
+        Load("scn_mask");
+        MenuControl menu = Object.FindObjectOfType<MenuControl>();
+        Do("wait 3");
+        Assert.Same(menu, Object.FindObjectOfType<MenuControl>());
+    }
+
+    [Fact]
+    public void MenuShowsMoreGameBySettingAndPlayFadesToLevelSelect()
+    {
+        Load("scn_menu");
+        Assert.Equal(GameState.MENU, GameManager.gameState);
+        Do("click MoreGame");
+        Assert.Contains("PlatformSetting.MoreGame", log.ToString());
+        Do("click Play", "wait 1");
+        At("scn_select_level");
+        BuildSetting.Instance.showMoreGame = false;
+        Load("scn_menu");
+        Assert.DoesNotContain("MoreGame", Screen);
+    }
+
+    [Fact]
+    public void LevelSelectShowsStatsShopAndStartsTheOvertureOnce()
+    {
+        GameManager.dataSave.hpAdd = 3;
+        GameManager.dataSave.coin = 9;
+        Do("wait 3", "click Play", "wait 1");
+        Assert.Equal(GameState.SELECT_LEVEL, GameManager.gameState);
+        Assert.Contains("SendADEvent CPAD Main", log.ToString());
+        Has("Coin: 9\nHp: 生命值:23\nAtk: 攻击力:5");
+        Do("click Shop");
+        Has("ShopPopup");
+        Time.timeScale = 0;
+        Do("click Menu");
+        Assert.Equal(1, Time.timeScale);
+        Do("wait 1", "click Play", "wait 1");
+        Assert.Equal("overture", AudioManager.instance.AS_MUSIC.played.Single().name);
+    }
+
+    [Fact]
+    public void LevelButtonsOpenUpToLevelMaxAndStartOnlyOpenLevels()
+    {
+        GameManager.dataSave.levelMax = 15;
+        Load("scn_select_level");
+        Has("Level7: level_boss_open\nFlag: flag");
+        Has("Level14: level_open\nFlag: flag\nLevel15: level_boss_open\nLevel16: level_lock");
+        Has("Level22: level_boss_lock");
+        Do("click Level16", "wait 1");
+        At("scn_select_level");
+        Do("click Level15", "wait 1");
+        Assert.Equal(15, GameManager.currentLevel);
+        At("scn_play");
+    }
+
+    [Fact]
+    public void DragSnapsToTheNearerPage()
+    {
+        Load("scn_select_level");
+        ScrollRect scroll = Object.FindObjectOfType<ScrollRect>();
+        Do("drag 0.6", "wait 2");
+        Has("Page: 2/2");
+        Assert.Equal(1, scroll.horizontalNormalizedPosition, 2);
+        Do("drag 0.4", "wait 2");
+        Has("Page: 1/2");
+        Assert.Equal(0, scroll.horizontalNormalizedPosition, 2);
+    }
+
+    [Fact]
+    public void FadeDropsLoadsAskedMeanwhileAndClearsAfterTheSceneChanges()
+    {
+        Load("scn_menu");
+        Do("click Play");
+        LoadSceneFading.LoadScene("scn_play");
+        for (int i = 0; i < 60 && SceneManager.GetActiveScene().name == "scn_menu"; i++)
+        {
+            Engine.Frame();
+        }
+        Assert.Equal(1, LoadSceneFading.instance.fading.alpha);
+        Do("wait 1");
+        Assert.Equal(0, LoadSceneFading.instance.fading.alpha);
+        At("scn_select_level");
+    }
+
+    [Fact]
+    public void SoundButtonSwitchesAllSound()
+    {
+        Load("scn_menu");
+        Has("Sound: sound_on");
+        Do("click Sound");
+        Has("Sound: sound_off");
+        Assert.True(AudioManager.instance.AS_MUSIC.mute && AudioManager.instance.AS_SOUND.mute && !GameManager.dataSave.isMusicOn);
+        Do("click Sound");
+        Has("Sound: sound_on");
+    }
+
+    [Fact]
     public void TextsShowTheBuildLanguage()
     {
         Has("Tip: 抵制不良游戏，拒绝盗版游戏。 \n适度");

@@ -1,0 +1,7 @@
+public enum AudioClipType
+{
+    overture,
+    slime,
+    bat,
+    golem
+}

@@ -1,0 +1,5 @@
+public enum GameState
+{
+    MENU,
+    SELECT_LEVEL
+}
