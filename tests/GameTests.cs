@@ -149,6 +149,113 @@ public class GameTests : System.IDisposable
     }
 
     [Fact]
+    public void AttackHitsTheMonsterThenEndsTheTurn()
+    {
+        GameManager.dataSave.atkAdd = 2;
+        Load("scn_play");
+        Do("click Attack", "wait 1.3");
+        Assert.Equal(12, Battle.monsterHp);
+        Do("wait 0.2");
+        Assert.Equal(5, Battle.monsterHp);
+        Has("HpLoseEffect: -7");
+        Assert.Equal(Battle.monsterPos.position, Battle.hpLoseEffect.transform.position);
+        Do("wait 0.5");
+        Assert.Equal(1, Battle.turnCount);
+    }
+
+    [Fact]
+    public void MonsterTurnHitsTheTeamUnlessShielded()
+    {
+        Load("scn_play");
+        Battle.turnCount = 0;
+        Do("wait 0.5");
+        Assert.Equal(18, Battle.hp);
+        Assert.Equal(2, Battle.turnCount);
+        Assert.Equal("slime", AudioManager.instance.AS_SOUND.played.Single().name);
+        Has("Bunny: damage\nWolf: damage\nCat: damage\nHpLoseEffect: -2\nAttack: button_attack\nSlime: attack");
+        Assert.Equal(-2.7f, Battle.hpLoseEffect.transform.position.x, 3);
+        Battle.playerShieldLevel = 1;
+        Battle.turnCount = 0;
+        Do("wait 0.5");
+        Assert.Equal(18, Battle.hp);
+        Has("HpLoseEffect: 闪避");
+    }
+
+    [Fact]
+    public void DeadMonstersMakeWayUntilTheLevelIsWon()
+    {
+        Load("scn_play");
+        Battle.monsterHp = 0;
+        Do("wait 0.5");
+        Has("Slime: death");
+        Do("wait 0.6");
+        Assert.DoesNotContain("Slime", Screen);
+        Has("Bat: idle");
+        Assert.Equal(20, Battle.monsterHp);
+        Assert.Equal(Battle.monsterPos.position, Battle.monster.characterControl.transform.position);
+        Battle.monsterHp = 0;
+        Do("wait 2");
+        Assert.Equal(2, GameManager.dataSave.levelMax);
+        At("scn_select_level");
+    }
+
+    [Fact]
+    public void DefeatLeavesTheLevelLocked()
+    {
+        Load("scn_play");
+        Battle.hp = 0;
+        Do("wait 0.3");
+        Has("Bunny: death\nWolf: death\nCat: death");
+        Do("wait 1");
+        At("scn_select_level");
+        Assert.Equal(1, GameManager.dataSave.levelMax);
+    }
+
+    [Fact]
+    public void LoadersFillTheirDictionariesFromTheDataFiles()
+    {
+        LoadingControl.LoadMonsterData();
+        LoadingControl.LoadLevelsData();
+        LoadingControl.LoadCardData();
+        Assert.Equal(30, GameManager.levelDict.Count);
+        Assert.NotEmpty(GameManager.cardDict);
+        foreach (JObject monster in GameManager.enemyDict.Values)
+        {
+            System.Enum.Parse<AudioClipType>((string)monster["audioNam"]);
+        }
+        foreach (string level in new[] { "7", "15", "22", "30" })
+        {
+            Assert.Equal("boss", (string)((JObject)GameManager.enemyDict[((JArray)GameManager.levelDict[level]).Last.ToString()])["type"]);
+        }
+    }
+
+    [Fact]
+    public void CharactersGoBackToIdleOnlyWhileTheyHaveHp()
+    {
+        Load("scn_play");
+        Battle.bunny.Damage();
+        Do("wait 1.1");
+        Has("Bunny: idle");
+        Battle.gameObject.SetActive(false);
+        Battle.hp = 0;
+        Battle.bunny.Death2();
+        Do("wait 1.5");
+        Has("Bunny: death");
+    }
+
+    [Fact]
+    public void ShuffleKeepsTheItems()
+    {
+        List<int> list = Enumerable.Range(0, 20).ToList();
+        list.Shuffle();
+        Assert.Equal(Enumerable.Range(0, 20), list.OrderBy(i => i));
+        Assert.NotEqual(Enumerable.Range(0, 20), list);
+        List<int> one = new List<int> { 5 };
+        one.Shuffle();
+        Assert.Equal(new[] { 5 }, one);
+    }
+
+    [Fact]
     public void TextsShowTheBuildLanguage()
     {
         Has("Tip: 抵制不良游戏，拒绝盗版游戏。 \n适度");
