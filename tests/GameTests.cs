@@ -88,8 +88,10 @@ public class GameTests : System.IDisposable
         Time.timeScale = 0;
         Do("click Menu");
         Assert.Equal(1, Time.timeScale);
+        AudioSource music = AudioManager.instance.AS_MUSIC;
         Do("wait 1", "click Play", "wait 1");
-        Assert.Equal("overture", AudioManager.instance.AS_MUSIC.played.Single().name);
+        Assert.Same(music, AudioManager.instance.AS_MUSIC);
+        Assert.Equal("overture", music.played.Single().name);
     }
 
     [Fact]
