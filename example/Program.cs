@@ -34,9 +34,8 @@ public static class Player
         {
             Engine.ActiveObjects.FirstOrDefault(o => o.name == words[1])?.GetComponent<Button>()?.onClick.Invoke();
         }
-        else if (words[0] == "drag")
+        else if (words[0] == "drag" && UnityEngine.Object.FindObjectOfType<PageView>() is PageView page)
         {
-            PageView page = UnityEngine.Object.FindObjectOfType<PageView>();
             page.OnBeginDrag(new PointerEventData());
             page.GetComponent<ScrollRect>().horizontalNormalizedPosition = Math.Clamp(float.Parse(words[1], CultureInfo.InvariantCulture), 0, 1);
             page.OnEndDrag(new PointerEventData());
