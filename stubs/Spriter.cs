@@ -1,5 +1,5 @@
 // Stand-in for the Spriter renderer, which is not rebuilt here: an animation only has a name and
-// runs one second of game time; nothing is drawn.
+// runs one second of game time; nothing is drawn. DOTween (DG.Tweening) is only a namespace here.
 using System;
 using UnityEngine;
 

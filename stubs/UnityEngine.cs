@@ -14,7 +14,7 @@ public class Object
     public string name;
     internal bool destroyed;
 
-    public static void Destroy(Object obj) => Engine.doomed.Add(obj);
+    public static void Destroy(Object obj) => Engine.doomed.Add((GameObject)obj);
     public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
     public static T FindObjectOfType<T>() where T : Object => Engine.ActiveObjects.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 
@@ -157,7 +157,7 @@ public static class Resources
     public static Object Load(string path)
     {
         string file = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources"), path + ".*").FirstOrDefault();
-        return file == null ? null : new TextAsset { name = path, text = File.ReadAllText(file) };
+        return file == null ? null : new TextAsset { text = File.ReadAllText(file) };
     }
 }
 
@@ -167,7 +167,7 @@ public static class Engine
     const float FrameTime = 1 / 30f;
     static Dictionary<string, Action> scenes = new();
     internal static List<GameObject> objects = new();
-    internal static List<Object> doomed = new();
+    internal static List<GameObject> doomed = new();
     internal static List<(MonoBehaviour owner, string method, double at)> invokes = new();
     static List<Routine> routines = new();
     internal static bool building;
@@ -252,18 +252,11 @@ public static class Engine
         }
     }
 
-    static void Kill(Object target)
+    static void Kill(GameObject o)
     {
-        target.destroyed = true;
-        if (target is GameObject o)
-        {
-            objects.Remove(o);
-            o.components.ForEach(c => c.destroyed = true);
-        }
-        else
-        {
-            ((Component)target).gameObject.components.Remove((Component)target);
-        }
+        o.destroyed = true;
+        objects.Remove(o);
+        o.components.ForEach(c => c.destroyed = true);
     }
 
     internal static void Wake(Component component)

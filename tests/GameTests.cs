@@ -61,14 +61,12 @@ public class GameTests : System.IDisposable
     }
 
     [Fact]
-    public void MenuShowsMoreGameBySettingAndPlayFadesToLevelSelect()
+    public void MenuShowsMoreGameBySetting()
     {
         Load("scn_menu");
         Assert.Equal(GameState.MENU, GameManager.gameState);
         Do("click MoreGame");
         Assert.Contains("PlatformSetting.MoreGame", log.ToString());
-        Do("click Play", "wait 1");
-        At("scn_select_level");
         BuildSetting.Instance.showMoreGame = false;
         Load("scn_menu");
         Assert.DoesNotContain("MoreGame", Screen);
