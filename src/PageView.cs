@@ -35,11 +35,11 @@ public class PageView : MonoBehaviour, IBeginDragHandler, IEndDragHandler
         var offset = Mathf.Abs(pageArray[index] - posX);//最相似的一页
         for (int i = 0; i < pageArray.Count; i++)
         {
-            var temp = Mathf.Abs(pageArray[i] - posX);
-            if (temp < offset)
+            var distance = Mathf.Abs(pageArray[i] - posX);
+            if (distance < offset)
             {
                 index = i;
-                offset = temp;
+                offset = distance;
             }
         }
         // The label shows the 1-based page over a fixed total of 2.
@@ -62,10 +62,10 @@ public class PageView : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 
         // The scrollable span is content width minus one view width; with 2 pages, page i sits at
         // 0 and 1.
-        float onePageWith = contentWidth - rectTransform.rect.width;
+        float scrollableWidth = contentWidth - rectTransform.rect.width;
         for (int i = 0; i < pageCount; i++)
         {
-            pageArray.Add(rectTransform.rect.width * i / onePageWith);
+            pageArray.Add(rectTransform.rect.width * i / scrollableWidth);
         }
     }
 
