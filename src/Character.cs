@@ -34,7 +34,7 @@ public class Character : MonoBehaviour
         animator.Play("death");
         StartCoroutine(DeathCoroutine());
     }
-    public void Death2()
+    public void PlayDeath()
     {
         animator.Play("death");
 

@@ -50,9 +50,9 @@ public class GameplayControl : MonoBehaviour
         }
         if (hp <= 0)
         {
-            bunny.Death2();
-            wolf.Death2();
-            cat.Death2();
+            bunny.PlayDeath();
+            wolf.PlayDeath();
+            cat.PlayDeath();
             LoadSceneFading.LoadScene("scn_select_level");
         }
     }

@@ -238,7 +238,7 @@ public class GameTests : System.IDisposable
         Has("Bunny: idle");
         Battle.gameObject.SetActive(false);
         Battle.hp = 0;
-        Battle.bunny.Death2();
+        Battle.bunny.PlayDeath();
         Do("wait 1.5");
         Has("Bunny: death");
     }
